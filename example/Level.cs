@@ -49,6 +49,8 @@ public static class Level
 		foreach (string n in new[] { "1", "2" })
 		{
 			float side = n == "1" ? -1 : 1;
+			// A wall at each end stops a player sliding on the floor.
+			Box<SpriteRenderer>(Make("Wall" + n, 12.5f * side, 10, game), 1, 30, false);
 			Make("RespawnPoint" + n, 4 * side, 0.5f, game);
 			GameObject player = Make("Player" + n, 4 * side, 0.5f, game, "Player" + n);
 			PlayerController controller = Box<PlayerController>(player, 1, 1, false);

@@ -111,10 +111,12 @@ public class GameController : MonoBehaviour {
 		if (winner == "1")
 		{
 			player1Wins.enabled = true;
+			soundsController.PlayVictorySound1();
 		}
 		else
 		{
 			player2Wins.enabled = true;
+			soundsController.PlayVictorySound2();
 		}
 		GameObject.Find("Player1").SendMessage("DeactivatePlayer");
 		GameObject.Find("Player2").SendMessage("DeactivatePlayer");
@@ -155,6 +157,7 @@ public class GameController : MonoBehaviour {
 		GameObject.Find("Player2").SendMessage("ActivatePlayer");
 		GameObject.Find("Player1").SendMessage("RestartPlayer");
 		GameObject.Find("Player2").SendMessage("RestartPlayer");
+		isGameFinished = false;
 		RestartGame();
 	}
 }

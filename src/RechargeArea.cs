@@ -48,10 +48,7 @@ public class RechargeArea : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Unity only calls the exact name OnTriggerExit2D, so this method is never run by the engine.
-	/// </summary>
-	void OnTriggerEXIT2D(Collider2D coll)
+	void OnTriggerExit2D(Collider2D coll)
 	{
 		//Refils player's gun
 		if ((playerNumber == "1") && (coll.gameObject.tag == "Player1"))
