@@ -7,7 +7,6 @@ using UnityEngine.UI;
 // The start: builds the scene, then reads commands from standard input and runs the game.
 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 Engine.Load(Level.Build);
-Engine.Frame();
 Console.WriteLine(Report());
 string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null)

@@ -11,18 +11,15 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-	public static void Title()
-	{
-		Engine.Load(Level.Build);
-		Engine.Frame();
-	}
+	public static void Title() => Engine.Load(Level.Build);
 
 	// From the title screen to a round in which both players can act.
 	public static void Round()
 	{
 		Title();
 		Press("StartButton1");
-		Engine.Run(2.5f);
+		// One step with the sticks at rest sets the recoil's starting power.
+		Engine.Run(2.52f);
 	}
 
 	public static void Press(string name)
@@ -31,8 +28,24 @@ public static class Play
 		Engine.Frame();
 	}
 
+	public static void Stick(string player, float horizontal, float vertical)
+	{
+		Input.SetAxis("JoystickHorizontal1_" + player, horizontal);
+		Input.SetAxis("JoystickVertical1_" + player, vertical);
+	}
+
+	// Runs frames until the condition holds, for at most the given seconds.
+	public static bool Until(System.Func<bool> condition, float seconds = 3)
+	{
+		for (int i = 0; i < seconds / Engine.Step && !condition(); i++)
+			Engine.Frame();
+		return condition();
+	}
+
 	public static GameObject Get(string name) => Level.Get(name);
 	public static Vector3 At(string name) => Get(name).transform.position;
+	public static void Put(string name, float x, float y) => Get(name).transform.position = new Vector3(x, y, 0);
+	public static bool Hidden(string player) => !Get(player).GetComponent<SpriteRenderer>().enabled;
 	public static bool Shows(string image) => Get(image).GetComponent<Image>().enabled;
 	public static bool Sounds(string sound) => Get("SoundsController").transform.GetComponents<AudioSource>()[System.Array.IndexOf(Level.Sounds, sound)].isPlaying;
 	public static int Drops() => Engine.objects.Count(o => o.tag is "Bullet1" or "Bullet2");

@@ -196,6 +196,7 @@ namespace UnityEngine
 			destroys.Clear();
 			Physics2D.contacts.Clear();
 			build();
+			Wake();
 		}
 
 		public static void Run(float seconds)

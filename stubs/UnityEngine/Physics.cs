@@ -85,7 +85,11 @@ namespace UnityEngine
 					if ((bodies[i] || bodies[j]) && Overlap(centers[i], colliders[i].half, centers[j], colliders[j].half))
 						now.Add((colliders[i], colliders[j]));
 			foreach (var pair in now)
-				Message(pair, contacts.Contains(pair) ? "Stay" : "Enter");
+			{
+				if (!contacts.Contains(pair))
+					Message(pair, "Enter");
+				Message(pair, "Stay");
+			}
 			foreach (var pair in contacts.Where(p => !now.Contains(p)))
 				Message(pair, "Exit");
 			contacts = now;
