@@ -51,5 +51,5 @@ static string Report()
 	string sounds = string.Join(" ", Level.Sounds.Where((n, i) => sources[i].isPlaying));
 	int drops = Engine.objects.Count(o => o.tag is "Bullet1" or "Bullet2");
 	static float Water(string n) => Level.Get("FillArea" + n).transform.FindChild("WaterSprite").localScale.y;
-	return $"{Engine.time:0.00}s | {shown} | {players} | water {Water("1"):0.00}/{Water("2"):0.00} | drops {drops} | sounds {sounds}";
+	return $"{Engine.time:0.00}s | {shown} | {players} | water {Water("1"):0.00}/{Water("2"):0.00} | drops {drops} | cloud {Level.Get("Cloud").transform.position.x:0.00} | sounds {sounds}";
 }
