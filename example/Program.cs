@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The start: builds the scene, then reads commands from standard input and runs the game.
-CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Engine.Load(Level.Build);
 Console.WriteLine(Report());
 string line;
@@ -13,6 +13,7 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
 {
 	string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 	string arg = words.Length > 1 ? words[1] : "";
+	bool number = float.TryParse(arg.Split(' ')[^1], out float value);
 	switch (words.FirstOrDefault())
 	{
 		case "press":
@@ -20,15 +21,14 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
 			Input.Press(arg);
 			Engine.Frame();
 			break;
-		case "axis":
-			string[] axis = arg.Split(' ');
-			Input.SetAxis(axis[0], float.Parse(axis[^1]));
+		case "axis" when number:
+			Input.SetAxis(arg.Split(' ')[0], value);
 			break;
 		case "joystick":
 			Input.joysticks.Add(arg);
 			break;
-		case "wait":
-			Engine.Run(float.Parse(arg));
+		case "wait" when number:
+			Engine.Run(value);
 			break;
 		default:
 			Console.WriteLine("unknown command: " + line);
