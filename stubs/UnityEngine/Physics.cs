@@ -54,7 +54,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0, -9.81f);
+		static readonly Vector2 gravity = new Vector2(0, -9.81f);
 		internal static HashSet<(Collider2D, Collider2D)> contacts = new();
 
 		static List<Collider2D> Colliders() => Engine.Live().SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
