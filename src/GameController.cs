@@ -149,8 +149,8 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	void ResetScene()
 	{
-		GameObject.Find("FillArea1").gameObject.SendMessage("Emptify");
-		GameObject.Find("FillArea2").gameObject.SendMessage("Emptify");
+		GameObject.Find("FillArea1").SendMessage("Emptify");
+		GameObject.Find("FillArea2").SendMessage("Emptify");
 		GameObject.Find("Player1").SendMessage("Respawn");
 		GameObject.Find("Player2").SendMessage("Respawn");
 		GameObject.Find("Player1").SendMessage("ActivatePlayer");

@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour {
 		body.freezeRotation = true;
 
 		// gets a reference to the GroundChecker at player's feet
-		groundCheck = transform.FindChild("GroundCheck").gameObject.transform;
+		groundCheck = transform.FindChild("GroundCheck");
 
 		// references needed for blinking and blocking of controls when player is dead
 		sr = GetComponent<SpriteRenderer>();
@@ -95,7 +95,7 @@ public class PlayerController : MonoBehaviour {
 		soundsController = GameObject.Find("SoundsController").GetComponent<SoundsController>();
 
 		// receives reference to gun water game object
-		waterSprite = transform.FindChild("Guns").gameObject.transform.FindChild("Gun2").gameObject.transform.FindChild("WaterGun").gameObject.transform;
+		waterSprite = transform.FindChild("Guns").FindChild("Gun2").FindChild("WaterGun");
 	}
 	
 	// Update is called once per frame
@@ -270,7 +270,7 @@ public class PlayerController : MonoBehaviour {
 		instance.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(shootSpeed);
 
 		// A drop that hits nothing is removed after 4 s.
-		Destroy(instance.gameObject,shootTiming);
+		Destroy(instance,shootTiming);
 
 		if (body.velocity.magnitude < maxMagnitude)
 		{
@@ -304,8 +304,8 @@ public class PlayerController : MonoBehaviour {
 	void UpdateWater()
 	{
 		// With shootMax 600 and 300 shots fired, a full x scale of 1 gives a height of 0.5.
-		float magazineRate = 1 - waterSprite.transform.localScale.x / shootMax * shootCurrent;
-		waterSprite.transform.localScale = new Vector3(1, magazineRate, 1);
+		float magazineRate = 1 - waterSprite.localScale.x / shootMax * shootCurrent;
+		waterSprite.localScale = new Vector3(1, magazineRate, 1);
 	} 
 	
 	// detects supported controllers
