@@ -113,8 +113,7 @@ public class PlayerController : MonoBehaviour {
 		if (canAct && (isStopped == false))
 		{
 			Aim(playerGun,playerGunStartPosition,"JoystickHorizontal1_" + playerNumber,"JoystickVertical1_" + playerNumber);
-			Vector2 velocity = body.velocity;
-			if (velocity.magnitude>topSpeed)
+			if (body.velocity.magnitude>topSpeed)
 			{
 				// Speed is clamped to 25; a velocity of (30, 40), magnitude 50, becomes (15, 20).
 				body.velocity = body.velocity.normalized * topSpeed;
@@ -185,11 +184,8 @@ public class PlayerController : MonoBehaviour {
 
 	void Aim(GameObject gun, Vector3 gunStartPosition, string horizontalAxis, string verticalAxis)
 	{
-		float aimHorizontal = 0;
-		float aimVertical = 0;
-
-		aimHorizontal = Input.GetAxis(horizontalAxis);
-		aimVertical = Input.GetAxis(verticalAxis);
+		float aimHorizontal = Input.GetAxis(horizontalAxis);
+		float aimVertical = Input.GetAxis(verticalAxis);
 
 		
 
@@ -251,12 +247,8 @@ public class PlayerController : MonoBehaviour {
 		}
 	}
 
-	void Shoot(GameObject gun, Quaternion startBulletRotation, float horz, float vert)
+	void Shoot(GameObject gun, Quaternion startBulletRotation, float horizontalInput, float verticalInput)
 	{
-		// mirror analog sticks
-		float horizontalInput = horz;
-		float verticalInput = vert;
-
 		//velocity of wire flight
 		Vector3 shootSpeed = new Vector3(horizontalInput*20,verticalInput*30,0);
 
@@ -357,7 +349,7 @@ public class PlayerController : MonoBehaviour {
 	{
 		// isStopped stops a second hit during the 1 s death delay from playing the sound again and
 		// scheduling another Respawn.
-		if ((isStopped == false))
+		if (isStopped == false)
 		{
 			StopPlayer();
 			// Hide player
