@@ -17,9 +17,9 @@ public class MovingObject : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 temp = transform.position;
-		temp.x += speedX * Time.deltaTime;
-		temp.y += speedY * Time.deltaTime;
-		transform.position = temp;
+		Vector3 position = transform.position;
+		position.x += speedX * Time.deltaTime;
+		position.y += speedY * Time.deltaTime;
+		transform.position = position;
 	}
 }

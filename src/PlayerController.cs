@@ -52,7 +52,7 @@ public class PlayerController : MonoBehaviour {
 	private SpriteRenderer sr;
 	private BoxCollider2D playerCollider;
 	private SoundsController soundsController;
-	private float shootTiming = 4.0f;
+	private float bulletLifetime = 4.0f;
 	// shoot counter
 	private int shootCurrent;
 	// amount of shoots before recharging
@@ -262,7 +262,7 @@ public class PlayerController : MonoBehaviour {
 		instance.GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(shootSpeed);
 
 		// A drop that hits nothing is removed after 4 s.
-		Destroy(instance,shootTiming);
+		Destroy(instance,bulletLifetime);
 
 		if (body.velocity.magnitude < maxMagnitude)
 		{
