@@ -50,7 +50,7 @@ public class RechargeArea : MonoBehaviour {
 
 	void OnTriggerExit2D(Collider2D coll)
 	{
-		//Refils player's gun
+		// Stops the refill sound as the player leaves
 		if ((playerNumber == "1") && (coll.gameObject.tag == "Player1"))
 		{
 			soundsController.StopRefillSound();
